@@ -219,7 +219,7 @@ namespace TalsaNo
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
                 // Output goes into the results collection supplied here, not into a return value.
                 // The foreach below reads results only after the invocation has completed.
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 // Polls once a second until the script finishes. This runs on the UI thread, so
                 // the form does not respond during the wait, and each call takes at least one
@@ -376,7 +376,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -492,7 +492,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -598,7 +598,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -671,7 +671,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -867,6 +867,7 @@ namespace TalsaNo
 
         private void disableTool()
         {
+            groupBox1.Enabled = false;
         }
 
         /// <summary>
@@ -1102,6 +1103,7 @@ namespace TalsaNo
         private void searchUser()
         {
             listOfSearchSessions.Clear();
+            dgvSearch.DataSource = null;
             
 
             PowerShell ps;
@@ -1121,7 +1123,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1209,6 +1211,7 @@ namespace TalsaNo
         private void searchMachine()
         {
             listOfSearchMachines.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -1227,7 +1230,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1314,6 +1317,7 @@ namespace TalsaNo
         private void searchEndpoint()
         {
             listOfSearchSessions.Clear();
+            dgvSearch.DataSource = null;
 
 
             PowerShell ps;
@@ -1331,7 +1335,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1434,6 +1438,7 @@ namespace TalsaNo
             string catalog = dgvMachineCatalogs.SelectedRows[0].Cells["Name"].Value.ToString();
 
             listOfSearchMachines.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -1451,7 +1456,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1542,6 +1547,7 @@ namespace TalsaNo
             string catalog = dgvMachineCatalogs.SelectedRows[0].Cells["Name"].Value.ToString();
 
             listOfSearchSessions.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -1558,7 +1564,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1647,6 +1653,7 @@ namespace TalsaNo
             string deliveryGroup = dgvDeliveryGroups.SelectedRows[0].Cells["Name"].Value.ToString();
 
             listOfSearchMachines.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -1663,7 +1670,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1755,6 +1762,7 @@ namespace TalsaNo
             string deliveryGroup = dgvDeliveryGroups.SelectedRows[0].Cells["Name"].Value.ToString();
 
             listOfSearchSessions.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -1771,7 +1779,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -1956,7 +1964,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2010,7 +2018,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2041,7 +2049,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2079,7 +2087,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2127,7 +2135,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2164,7 +2172,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2217,6 +2225,7 @@ namespace TalsaNo
             string machine = dgvMachines.SelectedRows[0].Cells["Name"].Value.ToString();
 
             listOfSearchSessions.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -2234,7 +2243,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -2327,6 +2336,7 @@ namespace TalsaNo
             string machine = dgvSessions.SelectedRows[0].Cells["MachineName"].Value.ToString();
 
             listOfSearchMachines.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -2343,7 +2353,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -2454,7 +2464,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2498,7 +2508,7 @@ namespace TalsaNo
                 try
                 {
                     PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                    IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                    IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                     while (!asyncResult.IsCompleted)
                     {
                         Thread.Sleep(1000);
@@ -2534,7 +2544,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -2642,7 +2652,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -2749,7 +2759,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -2917,7 +2927,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2944,7 +2954,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -2981,7 +2991,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                 while (!asyncResult.IsCompleted)
                 {
                     Thread.Sleep(1000);
@@ -3000,6 +3010,7 @@ namespace TalsaNo
             string name = dgvSearch.SelectedRows[0].Cells["Name"].Value.ToString();
 
             listOfSearchSessions.Clear();
+            dgvSearch.DataSource = null;
 
             PowerShell ps;
             ps = PowerShell.Create();
@@ -3016,7 +3027,7 @@ namespace TalsaNo
             try
             {
                 PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
 
                 while (!asyncResult.IsCompleted)
                 {
@@ -3128,7 +3139,7 @@ namespace TalsaNo
                 try
                 {
                     PSDataCollection<PSObject> results = new PSDataCollection<PSObject>();
-                    IAsyncResult asyncResult = ps.BeginInvoke(null, results);
+                    IAsyncResult asyncResult = ps.BeginInvoke<PSObject, PSObject>(null, results);
                     while (!asyncResult.IsCompleted)
                     {
                         Thread.Sleep(1000);
