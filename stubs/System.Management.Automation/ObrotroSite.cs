@@ -1,6 +1,6 @@
 // Stand-in for the Obrotro Remote PowerShell SDK snap-ins and the cloud site behind them, which
 // don't run here. The site's whole state is one JSON file: the environment variable OBROTRO_SITE
-// names it, else ObrotroSite.json beside this assembly. It is read at the start of each script
+// names it, else ObrotroSite.json beside this assembly. It is read at the start of each statement
 // and written back by each command that changes it.
 using System.Collections.Generic;
 using System.IO;
