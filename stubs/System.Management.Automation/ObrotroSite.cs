@@ -85,7 +85,7 @@ namespace System.Management.Automation
             return value != null && Regex.IsMatch(value, regex, RegexOptions.IgnoreCase | RegexOptions.Singleline);
         }
 
-        static bool Same(JToken value, object wanted)
+        static bool Same(object value, object wanted)
         {
             return string.Equals(value?.ToString(), wanted?.ToString(), StringComparison.OrdinalIgnoreCase);
         }
@@ -95,12 +95,15 @@ namespace System.Management.Automation
             return site["Customers"][customerId][kind].Cast<JObject>().ToList();
         }
 
-        JObject Find(string kind, string property, string name)
+        /// <summary>
+        /// The record of that kind whose name, as key gives it, is name (ignoring case).
+        /// </summary>
+        JObject Find(string kind, string name, Func<JObject, string> key)
         {
-            JObject record = Records(kind).FirstOrDefault(r => Same(r[property], name));
+            JObject record = Records(kind).FirstOrDefault(r => Same(key(r), name));
             if (record == null)
             {
-                throw new ArgumentException("No " + kind + " record has " + property + " '" + name + "'.");
+                throw new ArgumentException("No " + kind + " record is named '" + name + "'.");
             }
             return record;
         }
@@ -181,11 +184,13 @@ namespace System.Management.Automation
                 case "get-brokerapplication":
                     return Records("Applications");
                 case "get-brokerdesktopgroup":
+                    List<JObject> allMachines = Records("Machines");
+                    List<JObject> allSessions = Records("Sessions");
                     foreach (JObject group in Records("DesktopGroups"))
                     {
                         JObject g = (JObject)group.DeepClone();
-                        List<JObject> machines = Records("Machines").Where(m => Same(m["DesktopGroupName"], g["Name"])).ToList();
-                        List<JObject> sessions = Records("Sessions").Where(s => Same(s["DesktopGroupName"], g["Name"])).ToList();
+                        List<JObject> machines = allMachines.Where(m => Same(m["DesktopGroupName"], g["Name"])).ToList();
+                        List<JObject> sessions = allSessions.Where(s => Same(s["DesktopGroupName"], g["Name"])).ToList();
                         g["TotalDesktops"] = machines.Count;
                         g["DesktopsUnregistered"] = machines.Count(m => (string)m["RegistrationState"] != "Registered");
                         g["Sessions"] = sessions.Count;
@@ -194,22 +199,17 @@ namespace System.Management.Automation
                     }
                     return output;
                 case "get-brokermachine":
-                    return Records("Machines").Where(r => command.Parameters.All(p => Same(r[p.Key], p.Value))).ToList();
                 case "get-brokersession":
-                    return Records("Sessions").Where(r => command.Parameters.All(p => Same(r[p.Key], p.Value))).ToList();
+                    // Each parameter filters on the property of the same name.
+                    return Records(name == "get-brokermachine" ? "Machines" : "Sessions").Where(r => command.Parameters.All(p => Same(r[p.Key], p.Value))).ToList();
                 case "set-brokerdesktopgroup":
-                    Find("DesktopGroups", "Name", command.Text("Name"))["InMaintenanceMode"] = command.Flag("InMaintenanceMode");
+                    Find("DesktopGroups", command.Text("Name"), r => (string)r["Name"])["InMaintenanceMode"] = command.Flag("InMaintenanceMode");
                     break;
                 case "set-brokermachine":
-                    Find("Machines", "MachineName", command.Text("MachineName"))["InMaintenanceMode"] = command.Flag("InMaintenanceMode");
+                    Find("Machines", command.Text("MachineName"), r => (string)r["MachineName"])["InMaintenanceMode"] = command.Flag("InMaintenanceMode");
                     break;
                 case "set-brokerapplication":
-                    JObject application = Records("Applications").FirstOrDefault(a => Same((string)a["AdminFolderName"] + (string)a["ApplicationName"], command.Text("Name")));
-                    if (application == null)
-                    {
-                        throw new ArgumentException("No application is named '" + command.Text("Name") + "'.");
-                    }
-                    application["Enabled"] = command.Flag("Enabled");
+                    Find("Applications", command.Text("Name"), r => (string)r["AdminFolderName"] + (string)r["ApplicationName"])["Enabled"] = command.Flag("Enabled");
                     break;
                 case "new-brokerhostingpoweraction":
                     string action = command.Text("Action");
@@ -217,7 +217,7 @@ namespace System.Management.Automation
                     {
                         throw new ArgumentException("Unknown power action '" + action + "'.");
                     }
-                    Find("Machines", "MachineName", command.Text("MachineName"))["PowerState"] = Same(action, "Start") ? "On" : "Off";
+                    Find("Machines", command.Text("MachineName"), r => (string)r["MachineName"])["PowerState"] = Same(action, "Start") ? "On" : "Off";
                     break;
                 case "stop-brokersession":
                     foreach (JObject session in input)

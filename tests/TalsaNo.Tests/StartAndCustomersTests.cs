@@ -15,7 +15,7 @@ namespace TalsaNo.Tests
 
         static string[] FileNames(App app)
         {
-            return JArray.Parse(File.ReadAllText("Customers.json")).Select(c => (string)c["Name"]).ToArray();
+            return JArray.Parse(File.ReadAllText(Path.Combine(app.Dir, "Customers.json"))).Select(c => (string)c["Name"]).ToArray();
         }
 
         [Fact]
