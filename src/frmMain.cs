@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Management.Automation;
 using System.Windows.Forms;
@@ -15,15 +16,15 @@ namespace TalsaNo
     {
         string secureCSVFilePath = string.Empty;
 
-        List<MachineCatalog> listOfMachineCatalogs = new List<MachineCatalog>();
-        List<DeliveryGroup> listOfDeliveryGroups = new List<DeliveryGroup>();
+        BindingList<MachineCatalog> listOfMachineCatalogs = new BindingList<MachineCatalog>();
+        BindingList<DeliveryGroup> listOfDeliveryGroups = new BindingList<DeliveryGroup>();
         List<Customer> listOfCustomers = new List<Customer>();
         string CustomerID = string.Empty;
-        List<Machine> listOfMachines = new List<Machine>();
-        List<ObrotroApplication> listOfApplications = new List<ObrotroApplication>();
-        List<Session> listOfSessions = new List<Session>();
-        List<Session> listOfSearchSessions = new List<Session>();
-        List<Machine> listOfSearchMachines = new List<Machine>();
+        BindingList<Machine> listOfMachines = new BindingList<Machine>();
+        BindingList<ObrotroApplication> listOfApplications = new BindingList<ObrotroApplication>();
+        BindingList<Session> listOfSessions = new BindingList<Session>();
+        BindingList<Session> listOfSearchSessions = new BindingList<Session>();
+        BindingList<Machine> listOfSearchMachines = new BindingList<Machine>();
         string searchMenu = string.Empty;
         public delegate void ProgressDelegate(string progress);
         public delegate void ScriptDelegate(string script);

@@ -210,8 +210,8 @@ namespace TalsaNo.Tests
         }
 
         /// <summary>
-        /// Opens the grid's tab and clicks the row whose column holds value, as a user does before
-        /// opening the row's menu.
+        /// Opens the grid's tab and clicks the row whose column holds value (it becomes the current
+        /// row), as a user does before opening the row's menu.
         /// </summary>
         public void SelectRow(string grid, string column, string value)
         {
@@ -220,6 +220,7 @@ namespace TalsaNo.Tests
             tabs.SelectedTab = (TabPage)dgv.Parent;
             Application.DoEvents();
             int row = Column(grid, column).IndexOf(value);
+            dgv.CurrentCell = dgv.Rows[row].Cells[column];
             System.Drawing.Rectangle cell = dgv.GetCellDisplayRectangle(0, row, false);
             MethodInfo click = typeof(frmMain).GetMethod(grid + "_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
             click.Invoke(Form, new object[] { dgv, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0) });

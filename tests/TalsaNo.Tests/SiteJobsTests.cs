@@ -355,6 +355,19 @@ namespace TalsaNo.Tests
         }
 
         [Fact]
+        public void LogOffOfTheLastRow_ReloadsTheShorterList()
+        {
+            App.Run(App.Acme, app =>
+            {
+                app.Connect();
+                app.SelectRow("dgvSessions", "User", "CORP\\mlee");
+                app.Menu("sLogOff");
+                Assert.Equal(new[] { "CORP\\jsmith", "CORP\\d.o'connor", "CORP\\jsmith", "CORP\\akhan" }, app.Column("dgvSessions", "User"));
+                Assert.Null(app.SiteRecord("Sessions", "UserName", "CORP\\mlee"));
+            });
+        }
+
+        [Fact]
         public void SecondSearchOfTheSameKind_ShowsOnlyItsOwnRows()
         {
             App.Run(App.Acme, app =>
