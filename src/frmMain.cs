@@ -2853,7 +2853,7 @@ namespace TalsaNo
         /// <summary>
         /// Builds a small modal text-entry form in code. OK and Cancel are wired as Accept and
         /// Cancel buttons, so Enter and Esc work. The typed text is copied back through the ref
-        /// parameter after the form closes.
+        /// parameter only when the form closes with OK.
         /// </summary>
         static DialogResult ShowInputDialog(ref string input)
         {
@@ -2898,7 +2898,7 @@ namespace TalsaNo
             // Windows picks the position.
             inputBox.StartPosition = FormStartPosition.CenterParent;
             DialogResult result = inputBox.ShowDialog();
-            input = textBox.Text;
+            if (result == DialogResult.OK) { input = textBox.Text; }
             return result;
         }
 

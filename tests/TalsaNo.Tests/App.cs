@@ -147,13 +147,13 @@ namespace TalsaNo.Tests
             });
         }
 
-        public void AnswerInput(string text)
+        public void AnswerInput(string text, string button = "okButton")
         {
             Answer(f =>
             {
                 if (f.Text != "Enter Message") { return false; }
                 f.Controls.OfType<TextBox>().First().Text = text;
-                return Click(f, "okButton");
+                return Click(f, button);
             });
         }
 

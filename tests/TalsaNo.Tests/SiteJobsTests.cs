@@ -199,6 +199,8 @@ namespace TalsaNo.Tests
                 app.AnswerInput("");
                 string scripts = app.Scripts;
                 Assert.Equal("", CaptureOutput(() => app.Menu("sSendMessage")));
+                app.AnswerInput("Back at noon", "cancelButton");
+                Assert.Equal("", CaptureOutput(() => app.Menu("sSendMessage")));
                 Assert.Equal(scripts, app.Scripts);
 
                 app.SelectRow("dgvSessions", "User", "CORP\\akhan");
