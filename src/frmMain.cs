@@ -913,6 +913,7 @@ namespace TalsaNo
             }
             catch
             {
+                updateProgess("An error occurred writing the customer JSON file. Your changes were not saved.");
             }
             
         }

@@ -123,5 +123,19 @@ namespace TalsaNo.Tests
                 Assert.True(app.Get<Button>("cmdBrowse").Enabled);
             });
         }
+
+        [Fact]
+        public void CustomersFileNotWritable_ReportsThatChangesWereNotSaved()
+        {
+            App.Run(App.Acme, app =>
+            {
+                File.Delete(Path.Combine(app.Dir, "Customers.json"));
+                Directory.CreateDirectory(Path.Combine(app.Dir, "Customers.json"));
+                app.AnswerCustomers(f => ((Button)f.Controls.Find("cmdOK", true)[0]).PerformClick());
+                app.Press("cmdConfigureCustomers");
+
+                Assert.Contains("An error occurred writing the customer JSON file. Your changes were not saved.", app.Progress);
+            });
+        }
     }
 }
