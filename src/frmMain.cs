@@ -507,7 +507,7 @@ namespace TalsaNo
 
                     try
                     {
-                       this.Name = result.Members["MachineName"].Value.ToString();
+                       name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -553,7 +553,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup;
                     m.User = user2;
@@ -1246,7 +1246,7 @@ namespace TalsaNo
 
                     try
                     {
-                        this.Name = result.Members["MachineName"].Value.ToString();
+                        name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -1288,7 +1288,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup;
                     m.User = user2;
@@ -1472,7 +1472,7 @@ namespace TalsaNo
 
                     try
                     {
-                        this.Name = result.Members["MachineName"].Value.ToString();
+                        name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -1514,7 +1514,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup;
                     m.User = user2;
@@ -1688,7 +1688,7 @@ namespace TalsaNo
 
                     try
                     {
-                        this.Name = result.Members["MachineName"].Value.ToString();
+                        name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -1730,7 +1730,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup2;
                     m.User = user2;
@@ -2369,7 +2369,7 @@ namespace TalsaNo
 
                     try
                     {
-                        this.Name = result.Members["MachineName"].Value.ToString();
+                        name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -2411,7 +2411,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup2;
                     m.User = user2;
@@ -2560,7 +2560,7 @@ namespace TalsaNo
 
                     try
                     {
-                        this.Name = result.Members["MachineName"].Value.ToString();
+                        name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -2602,7 +2602,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup;
                     m.User = user2;
@@ -2668,7 +2668,7 @@ namespace TalsaNo
 
                     try
                     {
-                        this.Name = result.Members["MachineName"].Value.ToString();
+                        name = result.Members["MachineName"].Value.ToString();
                     }
                     catch { }
                     try
@@ -2710,7 +2710,7 @@ namespace TalsaNo
 
 
                     Machine m = new Machine();
-                    m.Name = this.Name;
+                    m.Name = name;
                     m.MachineCatalog = machineCatalog;
                     m.DeliveryGroup = deliveryGroup;
                     m.User = user2;
