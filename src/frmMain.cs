@@ -172,6 +172,7 @@ namespace TalsaNo
                 
             }
             catch { return false; }
+            finally { ps.Dispose(); }
             return false;
 
         }
@@ -342,6 +343,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machine catalogs... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -463,6 +465,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the delivery groups... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -569,6 +572,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -642,6 +646,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the applications... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -744,6 +749,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1197,6 +1203,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1304,6 +1311,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1409,6 +1417,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1530,6 +1539,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1638,6 +1648,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1746,6 +1757,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1853,6 +1865,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -1973,6 +1986,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             // Reloads the groups after the change, so the grid shows the state returned by the
             // server and not a value changed locally. Errors from the set command are swallowed,
             // and the reload then shows the state as it stands.
@@ -2027,6 +2041,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             getAllMachines();
         }
 
@@ -2058,6 +2073,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             getAllMachines();
 
         }
@@ -2096,6 +2112,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             getAllMachines();
         }
 
@@ -2144,6 +2161,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             getAllApplications();
         }
 
@@ -2181,6 +2199,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             // Waits two more seconds after the command returns before reading sessions again, so
             // the list is fetched after the logoff request has had time to apply.
             Thread.Sleep(2000);
@@ -2317,6 +2336,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -2427,6 +2447,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -2473,6 +2494,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             Thread.Sleep(2000);
             refreshSearchSession();
         }
@@ -2517,6 +2539,7 @@ namespace TalsaNo
                     }
                 }
                 catch { }
+                ps.Dispose();
             }
         }
 
@@ -2618,6 +2641,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -2726,6 +2750,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the machines... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -2833,6 +2858,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -2936,6 +2962,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             refreshSearchMachine();
         }
 
@@ -2963,6 +2990,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             refreshSearchMachine();
         }
 
@@ -3000,6 +3028,7 @@ namespace TalsaNo
                 }
             }
             catch { }
+            ps.Dispose();
             refreshSearchMachine();
         }
 
@@ -3101,6 +3130,7 @@ namespace TalsaNo
             catch
             {
                 updateProgess("Error occured reading the sessions... Process aborted...");
+                ps.Dispose();
                 return;
             }
 
@@ -3148,6 +3178,7 @@ namespace TalsaNo
                     }
                 }
                 catch { }
+                ps.Dispose();
             }
         }
 
