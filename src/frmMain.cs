@@ -367,7 +367,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
                 string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
                 "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -484,7 +483,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -591,7 +589,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -664,7 +661,6 @@ namespace TalsaNo
             dgvSessions.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -1116,7 +1112,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -1224,7 +1219,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -1331,7 +1325,6 @@ namespace TalsaNo
 
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -1453,7 +1446,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -1563,7 +1555,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -1669,7 +1660,6 @@ namespace TalsaNo
             dgvSearch.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -1779,7 +1769,6 @@ namespace TalsaNo
             dgvSearch.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -1968,7 +1957,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2023,7 +2011,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2054,7 +2041,6 @@ namespace TalsaNo
             string name = dgvMachines.SelectedRows[0].Cells["Name"].Value.ToString();
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2093,7 +2079,6 @@ namespace TalsaNo
 
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2143,7 +2128,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2180,7 +2164,6 @@ namespace TalsaNo
             string machine = dgvSessions.SelectedRows[0].Cells["MachineName"].Value.ToString();
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2249,7 +2232,6 @@ namespace TalsaNo
             dgvSearch.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2361,7 +2343,6 @@ namespace TalsaNo
             dgvSearch.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2476,7 +2457,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2521,7 +2501,6 @@ namespace TalsaNo
 
                 PowerShell ps;
                 ps = PowerShell.Create();
-                ps = PowerShell.Create();
 
                 string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
                 "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2555,7 +2534,6 @@ namespace TalsaNo
             listOfSearchMachines.Clear();
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2666,7 +2644,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2773,7 +2750,6 @@ namespace TalsaNo
             dgvSearch.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -2944,7 +2920,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -2971,7 +2946,6 @@ namespace TalsaNo
             string name = dgvSearch.SelectedRows[0].Cells["Name"].Value.ToString();
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -3010,7 +2984,6 @@ namespace TalsaNo
 
             PowerShell ps;
             ps = PowerShell.Create();
-            ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
             "Set-XDCredentials -ProfileType CloudAPI -SecureClientFile '" + escapePS(secureCSVFilePath) + "' -CustomerId '" + escapePS(CustomerID) + "'"
@@ -3044,7 +3017,6 @@ namespace TalsaNo
             dgvSearch.DataSource = null;
 
             PowerShell ps;
-            ps = PowerShell.Create();
             ps = PowerShell.Create();
 
             string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
@@ -3159,7 +3131,6 @@ namespace TalsaNo
 
 
                 PowerShell ps;
-                ps = PowerShell.Create();
                 ps = PowerShell.Create();
 
                 string script = "Add-PSSnapin Obrotro.*" + Environment.NewLine +
